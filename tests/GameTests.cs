@@ -103,12 +103,12 @@ public class GameTests
     public void SameCharacterNeverComesTwiceInARow()
     {
         CharacterWalkIn walk = Object.FindObjectOfType<CharacterWalkIn>();
-        string Shown() => walk.charControllers.Single(c => c.gameObject.activeSelf).name;
+        string Current() => walk.charControllers.Single(c => c.gameObject.activeSelf).name;
         for (int i = 0; i < 20; i++)
         {
-            string before = Shown();
+            string before = Current();
             walk.SetCustumer();
-            Assert.NotEqual(before, Shown());
+            Assert.NotEqual(before, Current());
         }
     }
 

@@ -140,7 +140,6 @@ namespace UnityEngine
         }
 
         public Vector3 up => rotation * Vector3.up;
-        public Vector3 forward => rotation * Vector3.forward;
 
         /// <summary>Setting the parent keeps the world pose.</summary>
         public Transform parent { get => parentTransform; set => SetParent(value, true); }

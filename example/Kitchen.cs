@@ -10,6 +10,7 @@ using Object = UnityEngine.Object;
 public static class Kitchen
 {
     public const float Frame = 0.02f;
+    public const string Commands = "click NAME, key NAME, wait SECONDS, type TEXT, press NAME, look [NAME], render, quit";
 
     static readonly string[] layers = { "langDone", "langMayo", "langCheese", "langKetchup", "parRohlik", "parParek", "parKetchup", "drinkBez", "drinkMal", "drinkPiv" };
 
@@ -139,10 +140,11 @@ public static class Kitchen
                     Console.WriteLine("no input field is visible");
                 break;
             case "press":
-                Button button = Find(arg)?.GetComponent<Button>();
+                GameObject pressed = Find(arg);
+                Button button = pressed?.GetComponent<Button>();
                 if (button != null)
                     button.onClick.Invoke();
-                else if (GameObject.Find(arg) != null)
+                else if (pressed != null)
                     Console.WriteLine(arg + " is no button");
                 break;
             case "look":
@@ -156,7 +158,7 @@ public static class Kitchen
                 Application.Quit();
                 break;
             default:
-                Console.WriteLine("unknown command: " + words[0] + " (click NAME, key NAME, wait SECONDS, type TEXT, press NAME, look [NAME], render, quit)");
+                Console.WriteLine("unknown command: " + words[0] + " (" + Commands + ")");
                 break;
         }
         for (int i = 0; i < frames; i++)

@@ -127,10 +127,11 @@ public class KitchenTests
     [Fact]
     public void SecondHelpingOfAToppingStaysInTheHand()
     {
-        Do("click DoughBowl", "click Frier", "wait 3.5", "click Frier", "click PrepStation");
+        PlaceDoneDough();
         Do("click MayoStand", "click PrepStation", "click MayoStand", "click PrepStation");
         Assert.Equal(ItemType.Mayo, Hand.heldObjType);
-        Do("click Trash", "click PrepStation", "click Trash", "click RollBag", "click Cooker", "wait 2.5", "click Cooker", "click PrepStation");
+        Do("click Trash", "click PrepStation", "click Trash");
+        PlaceDoneRoll();
         Do("click KetchupStand", "click PrepStation", "click KetchupStand", "click PrepStation");
         Assert.Equal(ItemType.Ketchup, Hand.heldObjType);
     }

@@ -33,9 +33,12 @@ static class Player
     public static bool Shown(string name) => GameObject.Find(name) != null;
     public static string Text(string name) => GameObject.Find(name).GetComponent<TextMeshProUGUI>().text;
 
+    public static void PlaceDoneDough() => Do("click DoughBowl", "click Frier", "wait 3.5", "click Frier", "click PrepStation");
+    public static void PlaceDoneRoll() => Do("click RollBag", "click Cooker", "wait 2.5", "click Cooker", "click PrepStation");
+
     public static void MakeLangos(bool mayo, bool cheese, bool ketchup)
     {
-        Do("click DoughBowl", "click Frier", "wait 3.5", "click Frier", "click PrepStation");
+        PlaceDoneDough();
         Add(mayo, "MayoStand");
         Add(cheese, "CheeseBowl");
         Add(ketchup, "KetchupStand");
@@ -44,7 +47,7 @@ static class Player
 
     public static void MakeParek(bool parek, bool mustard, bool ketchup)
     {
-        Do("click RollBag", "click Cooker", "wait 2.5", "click Cooker", "click PrepStation");
+        PlaceDoneRoll();
         Add(parek, "SausageBox");
         Add(mustard, "MustardStand");
         Add(ketchup, "KetchupStand");

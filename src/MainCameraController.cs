@@ -22,6 +22,7 @@ public class MainCameraController : MonoBehaviour
             transform.position = gamePosition.position;
             transform.rotation = gamePosition.rotation;
             targetPos = 1;
+            tt = transitionTime;
         }
         else
         {

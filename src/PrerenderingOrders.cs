@@ -11,6 +11,7 @@ public class PrerenderingOrders : MonoBehaviour
     {
         Texture2D texture2D = RenderTextureToTexture2D(rt);
         SaveTexture(texture2D);
+        DestroyImmediate(texture2D);
     }
 
     public Texture2D RenderTextureToTexture2D(RenderTexture renderTexture) 

@@ -1,3 +1,4 @@
+using System.Reflection;
 using TMPro;
 using UnityEngine;
 using Xunit;
@@ -123,6 +124,17 @@ public class GameTests
         Assert.Equal(0, camera.position.x, 3);
         Do("key Escape", "wait 2");
         Assert.Equal(20, camera.position.x, 3);
+    }
+
+    [Fact] // job 13, with the inspector's skip-menu option on
+    public void SkipMenuStartsAndStaysInTheKitchen()
+    {
+        var controller = Object.FindObjectOfType<MainCameraController>();
+        const BindingFlags own = BindingFlags.Instance | BindingFlags.NonPublic;
+        typeof(MainCameraController).GetField("skipMenu", own).SetValue(controller, true);
+        typeof(MainCameraController).GetMethod("Start", own).Invoke(controller, null);
+        Do("wait 0.1");
+        Assert.Equal(0, Camera.main.transform.position.x, 3);
     }
 
     [Fact] // job 14

@@ -37,6 +37,11 @@ namespace UnityEngine
             Remove(obj);
         }
 
+        /// <summary>Only textures come here, and their pixels are managed, so the collector frees them.</summary>
+        public static void DestroyImmediate(Object obj)
+        {
+        }
+
         static void Remove(GameObject obj)
         {
             obj.destroyed = true;

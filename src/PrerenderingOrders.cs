@@ -7,7 +7,7 @@ public class PrerenderingOrders : MonoBehaviour
     [SerializeField] private RenderTexture rt;
     
     [ContextMenu("Render")]
-    private void DoSomething()
+    private void Render()
     {
         Texture2D texture2D = RenderTextureToTexture2D(rt);
         SaveTexture(texture2D);

@@ -67,7 +67,7 @@ public class HoldingManager : MonoBehaviour
     /// Returns true only when a new item was picked up. Clicking with the same item type in hand
     /// puts it back by destroying it.
     /// </summary>
-    public bool HoldOrRetunrObj(ItemType itemType)
+    public bool HoldOrReturnObj(ItemType itemType)
     {
         if (heldObj == null)
         {

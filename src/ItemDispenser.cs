@@ -27,7 +27,7 @@ public class ItemDispenser : MonoBehaviour, IInteractable
 
     public void Interact()
     {
-        bool holdHasObj = HoldingManager.instance.HoldOrRetunrObj(itemToGive);
+        bool holdHasObj = HoldingManager.instance.HoldOrReturnObj(itemToGive);
 
         if (objToHide != null && holdHasObj)
         {

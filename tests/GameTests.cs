@@ -9,7 +9,7 @@ public class GameTests
 {
     public GameTests() => Start();
 
-    [Fact] // job 9
+    [Fact]
     public void ServedCustomerWalksOutAndTheNextOneOrders()
     {
         Do("click Endless", "wait 2");
@@ -31,7 +31,7 @@ public class GameTests
         Assert.NotEmpty(Order());
     }
 
-    [Fact] // jobs 10, 12
+    [Fact]
     public void TimedRunGoesOnTheBoardAndTheBoardIsKeptToTheNextStart()
     {
         Assert.Equal("\n1. Alex 02:35\n2. Dana 03:00", Text("BoardText"));
@@ -54,7 +54,7 @@ public class GameTests
         Assert.Equal($"\n1. Zed {time}\n2. Alex 02:35\n3. Dana 03:00", Text("BoardText"));
     }
 
-    [Fact] // job 11
+    [Fact]
     public void EndlessModeOrdersAtRandomWithoutTimer()
     {
         Do("click Endless", "wait 2");
@@ -113,7 +113,7 @@ public class GameTests
         }
     }
 
-    [Fact] // job 13
+    [Fact]
     public void CameraEasesToTheKitchenAndBackOnEscape()
     {
         Transform camera = Camera.main.transform;
@@ -126,7 +126,7 @@ public class GameTests
         Assert.Equal(20, camera.position.x, 3);
     }
 
-    [Fact] // job 13, with the inspector's skip-menu option on
+    [Fact] // with the inspector's skip-menu option on
     public void SkipMenuStartsAndStaysInTheKitchen()
     {
         var controller = Object.FindObjectOfType<MainCameraController>();
@@ -137,14 +137,14 @@ public class GameTests
         Assert.Equal(0, Camera.main.transform.position.x, 3);
     }
 
-    [Fact] // job 14
+    [Fact]
     public void QuitOnTheMenuEndsTheGame()
     {
         Assert.True(Do("click Endless"));
         Assert.False(Do("key Escape", "wait 2", "click Quit"));
     }
 
-    [Fact] // jobs 14, 17
+    [Fact]
     public void QuitButtonClicksAndEndsTheGame()
     {
         Assert.False(Do("press QuitButton"));
@@ -152,7 +152,7 @@ public class GameTests
         Assert.Contains("[audio] QuitButton plays", Output.ToString());
     }
 
-    [Fact] // job 15
+    [Fact]
     public void RadioStepsItsVolumeAndStaticBreaksInForOneClip()
     {
         Do("click Endless", "wait 2");
@@ -174,7 +174,7 @@ public class GameTests
         Assert.False(noise.isPlaying);
     }
 
-    [Fact] // job 18
+    [Fact]
     public void RenderWritesAPngOfTheRenderTexturesSize()
     {
         string folder = Path.Combine(Application.dataPath, "RenderOutput");

@@ -10,7 +10,7 @@ public class KitchenTests
         Do("click Endless", "wait 2");
     }
 
-    [Fact] // jobs 1, 16, 19
+    [Fact]
     public void ClickReachesEveryInteractableOnAnObjectWithinFiveUnits()
     {
         Do("click CheeseBowl", "key Escape", "wait 2", "click Trash");
@@ -23,7 +23,7 @@ public class KitchenTests
         Assert.Contains("[audio] Trash plays", Output.ToString());
     }
 
-    [Fact] // job 2
+    [Fact]
     public void DispenserGivesTakesBackAndHidesItsBottleWhileHeld()
     {
         Do("click MayoStand");
@@ -36,7 +36,7 @@ public class KitchenTests
         Assert.True(Shown("MayoBottle"));
     }
 
-    [Fact] // job 3
+    [Fact]
     public void HeldItemSitsOnTheHoldPlaneUnderTheCursor()
     {
         foreach (string target in new[] { "RollBag", "CheeseBowl" })
@@ -50,7 +50,7 @@ public class KitchenTests
         Assert.Equal(ItemType.RohlikRaw, Hand.heldObjType);
     }
 
-    [Fact] // job 4
+    [Fact]
     public void FrierRefusesOtherItemsAndDoughPutBackFriesOn()
     {
         Do("click CheeseBowl", "click Frier");
@@ -65,7 +65,7 @@ public class KitchenTests
         Assert.Equal(ItemType.DoughBurn, Hand.heldObjType);
     }
 
-    [Fact] // job 5
+    [Fact]
     public void CookerTakesRawRollsOnFreeSpikesOnlyAndGivesDoneOnes()
     {
         Do("click RollBag", "click Cooker", "click RollBag", "click Cooker", "click RollBag", "click Cooker");
@@ -79,7 +79,7 @@ public class KitchenTests
         Assert.True(Shown("Spike1Done") && Shown("Spike2Done"));
     }
 
-    [Fact] // job 6
+    [Fact]
     public void TapFillsInFourStagesAndGivesOnlyAFullCup()
     {
         Do("click CupStack", "click TapMal", "wait 2");
@@ -92,7 +92,7 @@ public class KitchenTests
         Assert.False(Shown("TapMalStage3"));
     }
 
-    [Theory] // job 7
+    [Theory]
     [InlineData(false, false, false, LangosType.Langos)]
     [InlineData(false, true, false, LangosType.LangosCh)]
     [InlineData(false, true, true, LangosType.LangosChK)]
@@ -110,7 +110,7 @@ public class KitchenTests
         Assert.Equal(type, Hand.finalLangosType);
     }
 
-    [Theory] // job 8
+    [Theory]
     [InlineData(false, false, false, ParekType.Rohlik)]
     [InlineData(true, false, false, ParekType.RohlikP)]
     [InlineData(true, false, true, ParekType.RohlikPK)]
